@@ -1,0 +1,39 @@
+using Microsoft.Office.Core;
+using OutlookAddInForTB;
+using System.IO;
+
+namespace SelleNoAddInForOutlook2007
+{
+    internal class FindControlIDs
+    {
+        public static void Start()
+        {
+            StreamWriter stream_out = File.CreateText("C:\\Temp\\Outlook Menus.txt");
+            // Find menus
+            foreach (CommandBarControl mnuItem in Globals.TBOutlookAddin.Application.ActiveExplorer().CommandBars.ActiveMenuBar.Controls)
+            {
+                PrintMenuItems(mnuItem, stream_out);
+            }
+            stream_out.Close();
+        }
+
+        private static void PrintMenuItems(dynamic menuItem, StreamWriter sw)
+        {
+            
+               if ((menuItem as CommandBarButton) == null)
+               {
+                   sw.WriteLine((menuItem as CommandBarPopup).Caption + "\t" + (menuItem as CommandBarPopup).Id);
+                   if ((menuItem as CommandBarPopup).accChildCount > 0)
+                   {
+                       for (int n = 1; n <= (menuItem as CommandBarPopup).accChildCount; n++)
+                       {
+                           PrintMenuItems((menuItem as CommandBarPopup).Controls[n], sw);
+                       }
+                   }
+               }
+               else
+                   sw.WriteLine("\t" + (menuItem as CommandBarControl).Caption + "\t" + (menuItem as CommandBarControl).Id);
+           
+        }
+    }
+}
