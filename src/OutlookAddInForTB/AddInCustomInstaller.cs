@@ -26,6 +26,8 @@ namespace OutlookAddInForTB
 
         public override void Install(System.Collections.IDictionary stateSaver)
         {
+            base.Install(stateSaver);
+            UpgradeVersion();
         }
     }
 }

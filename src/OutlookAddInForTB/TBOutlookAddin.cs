@@ -99,6 +99,11 @@ namespace OutlookAddInForTB
             get { return "SelleNo"; }
         }
 
+        // Set by the booking dialog for the mail being filed
+        internal int PaxFileNumber { get; set; }
+
+        internal bool IsPaxFileCompleted { get; set; }
+
         internal string FormData
         {
             get
@@ -111,6 +116,12 @@ namespace OutlookAddInForTB
         #region Private Methods
 
         #region Customize Tools bar
+        // Id of Office's built-in Tools menu
+        private const int ToolsMenuId = 30007;
+        private const string cbSelleNoOptionsMenuButtonTag = "SelleNoOptionsMenuButton";
+        // Kept so that the button's Click event lives as long as the add-in
+        private CommandBarButton cbSelleNoOptionsMenuButton;
+
         private void CustomizeToolsMenuBar()
         {
             //Remove existing menu item
@@ -139,6 +150,17 @@ namespace OutlookAddInForTB
                     controlAlreadyDeleted = true;
                 }
             }
+        }
+
+        private void AddSelleNoOptionsMenuItem()
+        {
+            var toolsMenu = (CommandBarPopup)ThisExplorer.CommandBars.ActiveMenuBar.FindControl(
+                MsoControlType.msoControlPopup, ToolsMenuId, missing, missing, missing);
+            cbSelleNoOptionsMenuButton = (CommandBarButton)toolsMenu.Controls.Add(
+                MsoControlType.msoControlButton, missing, missing, missing, true);
+            cbSelleNoOptionsMenuButton.Caption = BrandName + " Options";
+            cbSelleNoOptionsMenuButton.Tag = cbSelleNoOptionsMenuButtonTag;
+            cbSelleNoOptionsMenuButton.Click += cbSelleNoOptionsMenuItem_Click;
         }
 
         #endregion
@@ -651,6 +673,7 @@ namespace OutlookAddInForTB
         internal Microsoft.Office.Tools.CustomTaskPaneCollection CustomTaskPanes;
         private object missing;
         internal Outlook.Application Application;
+        private Outlook.Explorer ThisExplorer;
 
         [DebuggerNonUserCode]
         [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
