@@ -41,6 +41,9 @@ namespace Host
         /// <summary>Loads the add-in as VSTO does: its Startup runs, and Office asks for its ribbon.</summary>
         public void Start()
         {
+            // Mono's WCF client completes its calls through the current SynchronizationContext; a WinForms
+            // one on this thread would deadlock the add-in's synchronous service calls until they time out.
+            System.Windows.Forms.WindowsFormsSynchronizationContext.AutoInstall = false;
             var services = new ServiceContainer();
             services.AddService(typeof(Application), Application);
             addIn = new TBOutlookAddin(new Factory(), services);

@@ -13,7 +13,9 @@ namespace OutlookAddInForTB.Tests
         [InlineData("16.0.0.0")]
         public void FirstRunOpensOptionsAndASecondStartReplacesTheToolsItem(string outlookVersion)
         {
-            Settings.Default.Reset();
+            User.Configure(string.Empty, string.Empty, string.Empty);
+            Settings.Default.UpgradeRequired = true;
+            Settings.Default.Save();
             var host = new OutlookHost(outlookVersion, "Hello");
             using (var user = new User())
             {

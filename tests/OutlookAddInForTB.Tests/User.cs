@@ -7,6 +7,8 @@ using System.Windows.Forms;
 using OutlookAddInForTB.Properties;
 using OutlookAddInForTB.Utils;
 
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace OutlookAddInForTB.Tests
 {
     /// <summary>
