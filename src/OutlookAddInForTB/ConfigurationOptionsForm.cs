@@ -52,6 +52,8 @@ namespace OutlookAddInForTB
             }
             catch (Exception exc)
             {
+                // Details that were refused before they were saved are not kept
+                Settings.Default.Reload();
                 ShowStatus(Resources.redX, exc.Message);
                 TBOutlookAddInErrors.WriteToLog(exc);
             }
