@@ -46,6 +46,12 @@ namespace OutlookAddInForTB.Tests
             File.Delete(data + ".files");
         }
 
+        /// <summary>Puts the built library beside the add-in, where Mono looks for outlookAddin.dll.</summary>
+        private static void InstallLibrary()
+        {
+            File.Copy(User.Repo("stubs/outlookAddin/bin/liboutlookAddin.so"), Library);
+        }
+
         private string Options(params string[] fieldsAndValues)
         {
             var host = new OutlookHost("16.0.0.0", "Hello");
@@ -75,7 +81,7 @@ namespace OutlookAddInForTB.Tests
         [Fact]
         public void B_OptionsRefuseAWrongPasswordOrAMissingFolderAndAcceptGoodDetails()
         {
-            File.Copy(User.Repo("stubs/outlookAddin/bin/liboutlookAddin.so"), Library);
+            InstallLibrary();
             Assert.Equal(WrongPassword, Options("passwordTextBox", "wrong"));
             Assert.Equal(TBOutlookAddInErrors.InvalidSitePath, Options("sitePathTextBox", Path.Combine(folder, "missing")));
             Assert.Equal(string.Empty, Options("passwordTextBox", "secret"));
@@ -86,7 +92,7 @@ namespace OutlookAddInForTB.Tests
         [InlineData("SendAndAddButton")]
         public void C_FilingWritesTheMessageUnderTheBookingAndRegistersIt(string button)
         {
-            File.Copy(User.Repo("stubs/outlookAddin/bin/liboutlookAddin.so"), Library);
+            InstallLibrary();
             var host = new OutlookHost("16.0.0.0", "Re: Booking# 1001");
             host.Start();
             using (var user = new User(User.Ok(null), User.Press("OK")))
@@ -103,7 +109,7 @@ namespace OutlookAddInForTB.Tests
         [Fact]
         public void D_WhenTheLibraryRefusesTheMessageTheFileAndItsFolderAreDeleted()
         {
-            File.Copy(User.Repo("stubs/outlookAddin/bin/liboutlookAddin.so"), Library);
+            InstallLibrary();
             Directory.CreateDirectory(data + ".files");
             var host = new OutlookHost("16.0.0.0", "Re: Booking# 1001");
             host.Start();
