@@ -170,8 +170,10 @@ namespace OutlookAddInForTB
         // Callback shows the Options Dialog Box
         private void cbSelleNoOptionsMenuItem_Click(CommandBarButton ctrl, ref bool canceldefault)
         {
-            var form = new ConfigurationOptionsForm();
-            form.ShowDialog();
+            using (var form = new ConfigurationOptionsForm())
+            {
+                form.ShowDialog();
+            }
         }
         #endregion
 
@@ -202,7 +204,8 @@ namespace OutlookAddInForTB
         {
             string email = Settings.Default.Username;
             string password = Cryptography.Decrypt(Settings.Default.Password);
-            int paxfileNumber = int.Parse(GetBookingNumberFromSubject());
+            if (!int.TryParse(GetBookingNumberFromSubject(), out int paxfileNumber))
+                throw new OutlookAddInException("The mail's subject holds no booking number (Booking# N).", true);
             string requestParams;
 
             using (IExternalService externalSvc = ExternalServiceFactory.Create(Product.SelleNo, Settings.Default.SitePath))
@@ -268,6 +271,7 @@ namespace OutlookAddInForTB
                 catch (OutlookAddInException outlookExc)
                 {
                     mailItem.Subject = originalSubject;
+                    mailItem.Save();
                     if (control.Id == "SendAndAddButton")
                     {
                         DialogResult sendResult = MessageBox.Show(
@@ -287,6 +291,8 @@ namespace OutlookAddInForTB
                 }
                 catch (System.Net.WebException)
                 {
+                    mailItem.Subject = originalSubject;
+                    mailItem.Save();
                     throw new OutlookAddInException("Attachment file is too large or upload failed.", true);
                 }
                 catch (Exception exc)
@@ -353,8 +359,8 @@ namespace OutlookAddInForTB
             if (currentBookingNumber != string.Empty)
             {
                 // Remove the old bookingNumber, add the new BookingNumber
-                mailItem.Subject =
-                    mailItem.Subject.Replace(currentBookingNumber, newBookingNumber.ToString());
+                mailItem.Subject = new Regex("(Booking# )" + currentBookingNumber, RegexOptions.IgnoreCase)
+                    .Replace(mailItem.Subject, "${1}" + newBookingNumber, 1);
             }
             else
             {
@@ -455,7 +461,7 @@ namespace OutlookAddInForTB
                 registryKey = regKey.OpenSubKey(subKeyName, false);
                 if (registryKey != null)
                 {
-                    returnValue = registryKey.GetValue(valueName).ToString();
+                    returnValue = registryKey.GetValue(valueName, string.Empty).ToString();
                 }
             }
             finally
@@ -480,7 +486,7 @@ namespace OutlookAddInForTB
             if (!string.IsNullOrEmpty(browser))
             {
                 browser = browser.ToLower().Replace("\"", string.Empty);
-                if (!browser.EndsWith("exe"))
+                if (!browser.EndsWith("exe") && browser.Contains(".exe"))
                 {
                     // Get only the exe including its path
                     browser = browser.Substring(0, browser.LastIndexOf(".exe", StringComparison.Ordinal) + 4);

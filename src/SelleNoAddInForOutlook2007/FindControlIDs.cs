@@ -9,18 +9,24 @@ namespace SelleNoAddInForOutlook2007
         public static void Start()
         {
             StreamWriter stream_out = File.CreateText("C:\\Temp\\Outlook Menus.txt");
-            // Find menus
-            foreach (CommandBarControl mnuItem in Globals.TBOutlookAddin.Application.ActiveExplorer().CommandBars.ActiveMenuBar.Controls)
+            try
             {
-                PrintMenuItems(mnuItem, stream_out);
+                // Find menus
+                foreach (CommandBarControl mnuItem in Globals.TBOutlookAddin.Application.ActiveExplorer().CommandBars.ActiveMenuBar.Controls)
+                {
+                    PrintMenuItems(mnuItem, stream_out);
+                }
             }
-            stream_out.Close();
+            finally
+            {
+                stream_out.Close();
+            }
         }
 
         private static void PrintMenuItems(dynamic menuItem, StreamWriter sw)
         {
             
-               if ((menuItem as CommandBarButton) == null)
+               if ((menuItem as CommandBarPopup) != null)
                {
                    sw.WriteLine((menuItem as CommandBarPopup).Caption + "\t" + (menuItem as CommandBarPopup).Id);
                    if ((menuItem as CommandBarPopup).accChildCount > 0)

@@ -60,19 +60,23 @@ namespace OutlookAddInForTB.Tests
             User.Configure(string.Empty, string.Empty, string.Empty);
             var host = new OutlookHost("16.0.0.0", "Hello");
             host.Start();
-            string missing = null, wrong = null, good = null;
+            string missing = null, wrong = null, noScheme = null, good = null;
             using (var user = new User(
                 User.Ok(e => missing = e, "passwordTextBox", "secret", "sitePathTextBox", backOffice.Site),
                 User.Ok(e => wrong = e, "usernameTextBox", "agent@example.com", "passwordTextBox", "wrong", "sitePathTextBox", backOffice.Site),
-                User.Ok(e => good = e, "passwordTextBox", "secret")))
+                // Without a scheme the details go over https only, never in clear to the http service
+                User.Ok(e => noScheme = e, "passwordTextBox", "secret", "sitePathTextBox", backOffice.Site.Substring("http://".Length)),
+                User.Ok(e => good = e, "sitePathTextBox", backOffice.Site)))
             {
                 host.Click("Options");
                 host.Click("Options");
                 host.Click("Options");
-                Assert.Equal(3, user.Dialogs.Count);
+                host.Click("Options");
+                Assert.Equal(4, user.Dialogs.Count);
             }
             Assert.Equal(TBOutlookAddInErrors.MissingUsrPwd, missing);
             Assert.Equal(TBOutlookAddInErrors.WrongUsrPwd, wrong);
+            Assert.Equal(TBOutlookAddInErrors.InvalidSitePath, noScheme);
             Assert.Equal(string.Empty, good);
             Assert.NotEqual("secret", Settings.Default.Password);
             Assert.Equal("secret", Cryptography.Decrypt(Settings.Default.Password));
@@ -164,6 +168,19 @@ namespace OutlookAddInForTB.Tests
             Assert.True(host.Mail.Sent);
             Assert.Equal(!tooBig, backOffice.Index(1002).Contains("\tNew mail " + tooBig + " [Booking# 1002]\n"));
             File.Delete(big);
+        }
+
+        [Fact]
+        public void CompressingIntoALongerFileLeavesOnlyTheGzipData()
+        {
+            string path = Path.GetTempFileName();
+            File.WriteAllBytes(path, new byte[10000]);
+            using (Stream gzip = FileCompressor.Compress(path))
+            {
+                gzip.Write(new byte[] { 1, 2, 3 }, 0, 3);
+            }
+            Assert.True(new FileInfo(path).Length < 10000);
+            File.Delete(path);
         }
 
         [Fact]

@@ -41,9 +41,11 @@ namespace OutlookAddInForTB.Utils
         {
             // Adding the icon to an ImageList yields an Image at the list's image size, which
             // GetIPictureDispFromPicture accepts where an Icon is not.
-            ImageList imageList = new ImageList();
-            imageList.Images.Add(icon);
-            return Convert(imageList.Images[0]);
+            using (ImageList imageList = new ImageList())
+            {
+                imageList.Images.Add(icon);
+                return Convert(imageList.Images[0]);
+            }
         }
 
         /// <summary>
@@ -60,8 +62,10 @@ namespace OutlookAddInForTB.Utils
                 // Round-trips through PNG so the picture passed on is decoded afresh from the
                 // stream.
                 resourceImage.Save(ms, ImageFormat.Png);
-                Image img = Image.FromStream(ms);
-                image = Convert(img);
+                using (Image img = Image.FromStream(ms))
+                {
+                    image = Convert(img);
+                }
             }
             catch (Exception ex)
             {

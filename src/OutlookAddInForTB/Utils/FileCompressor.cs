@@ -12,7 +12,7 @@ namespace OutlookAddInForTB.Utils
         public static Stream Compress(string path)
         {
 
-            Stream outStream = System.IO.File.Open(path, FileMode.Open, FileAccess.ReadWrite);
+            Stream outStream = System.IO.File.Open(path, FileMode.Truncate, FileAccess.ReadWrite);
             return new GZipStream(outStream, CompressionMode.Compress);
         }
         public static void CompressToFile(FileInfo fi,string zipExtension)

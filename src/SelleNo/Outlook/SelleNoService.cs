@@ -16,6 +16,7 @@ namespace SelleNo.Outlook
     internal class SelleNoService : IExternalService
     {
         private readonly IOutlookWcfService outlookWcfClient;
+        private ChannelFactory<IOutlookWcfService> channelFactory;
 
         public SelleNoService(string siteUrl)
         {
@@ -126,7 +127,7 @@ namespace SelleNo.Outlook
             {
                 if (!siteUrl.StartsWith("http", System.StringComparison.OrdinalIgnoreCase))
                 {
-                    siteUrl = "http://" + siteUrl;
+                    siteUrl = "https://" + siteUrl;
                 }
 
                 Uri serviceUri = new Uri(siteUrl + "/UI_NET/OutlookWcfService.svc", UriKind.Absolute);
@@ -161,10 +162,10 @@ namespace SelleNo.Outlook
 
                 wcfBinding.UseDefaultWebProxy = true;
 
-                var cf1 = new ChannelFactory<IOutlookWcfService>(wcfBinding, endpointAddress);
-                cf1.Endpoint.Behaviors.Insert(0, behavUserAgent);
+                channelFactory = new ChannelFactory<IOutlookWcfService>(wcfBinding, endpointAddress);
+                channelFactory.Endpoint.Behaviors.Insert(0, behavUserAgent);
 
-                return cf1.CreateChannel();
+                return channelFactory.CreateChannel();
             }
             catch (System.Exception ex)
             {
@@ -181,7 +182,12 @@ namespace SelleNo.Outlook
 
         public void Dispose()
         {
-            ((IClientChannel)outlookWcfClient).Close();
+            var channel = (IClientChannel)outlookWcfClient;
+            if (channel.State == CommunicationState.Faulted)
+                channel.Abort();
+            else
+                channel.Close();
+            channelFactory.Close();
         }
     }
 }
