@@ -576,7 +576,10 @@ namespace OutlookAddInForTB
             try
             {
                 // Use every protocol from Tls up to Tls13 if it is possible
-                ServicePointManager.SecurityProtocol = (SecurityProtocolType)(192 | 768 | 3072 | 12288);
+                ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls |
+                                                       SecurityProtocolType.Tls11 |
+                                                       SecurityProtocolType.Tls12 |
+                                                       SecurityProtocolType.Tls13;
             }
             catch (NotSupportedException)
             {
