@@ -213,8 +213,7 @@ namespace OutlookAddInForTB
                 requestParams = externalSvc.GetPaxfilePageUrlParams(email, password, paxfileNumber);
             }
             var sitePath = Settings.Default.SitePath.TrimEnd('/');
-            var paxfilePageUrl = sitePath + "/ui_net/Booking/PaxFile/PaxFileView.aspx?" + requestParams;
-            return paxfilePageUrl;
+            return sitePath + "/ui_net/Booking/PaxFile/PaxFileView.aspx?" + requestParams;
         }
 
 
@@ -238,7 +237,7 @@ namespace OutlookAddInForTB
                     return null;
 
                 object oitem = outlookSelection[1];
-                return (oitem is MailItem ? oitem as MailItem : null);
+                return oitem as MailItem;
             }
         }
 
@@ -284,7 +283,7 @@ namespace OutlookAddInForTB
                     }
                     else
                     {
-                        DialogResult res = MessageBox.Show(outlookExc.Message, BrandName, MessageBoxButtons.OK,
+                        MessageBox.Show(outlookExc.Message, BrandName, MessageBoxButtons.OK,
                             MessageBoxIcon.Warning);
                     }
                     TBOutlookAddInErrors.WriteToLog(outlookExc);
@@ -621,7 +620,7 @@ namespace OutlookAddInForTB
                 {
                     // Get the existing settings from the previous version
                     Settings.Default.Upgrade();
-                    // Load new Settings With eviose upgraded existing settings
+                    // Load the settings upgraded from the previous version
                     Settings.Default.Reload();
                     Settings.Default.UpgradeRequired = false;
                     Settings.Default.AddInVersion = TBAddInVersion;
