@@ -35,18 +35,18 @@ namespace OutlookAddInForTB.Utils
         {
             // Copy the source file into 
             // the compression stream.
-            using (Stream sourceStream = new GZipStream(outStream,
+            using (Stream compressionStream = new GZipStream(outStream,
                         CompressionMode.Compress))
             {
                 var bytesRead = 0;
-                var buferrSize = 1024 * 4;
-                var buffer = new byte[buferrSize];
+                var bufferSize = 1024 * 4;
+                var buffer = new byte[bufferSize];
 
                 // Read returns 0 only at end of stream, which ends the copy.
                 while ((bytesRead = inStream.Read(buffer, 0, buffer.Length)) != 0)
                 {
 
-                    sourceStream.Write(buffer, 0, bytesRead);
+                    compressionStream.Write(buffer, 0, bytesRead);
 
                 }
 
@@ -62,15 +62,15 @@ namespace OutlookAddInForTB.Utils
                 // Initial capacity is the source size; the cast overflows for files above 2 GB.
                 using (MemoryStream outFile = new MemoryStream((int)fi.Length))
                 {
-                    using (GZipStream Compress = new GZipStream(outFile, CompressionMode.Compress))
+                    using (GZipStream compressionStream = new GZipStream(outFile, CompressionMode.Compress))
                     {
                         var bytesRead = 0;
-                        var buferrSize = 1024 * 4;
-                        var buffer = new byte[buferrSize];
+                        var bufferSize = 1024 * 4;
+                        var buffer = new byte[bufferSize];
 
                         while ((bytesRead = inFile.Read(buffer, 0, buffer.Length)) != 0)
                         {
-                            Compress.Write(buffer, 0, bytesRead);
+                            compressionStream.Write(buffer, 0, bytesRead);
 
                         }
 
@@ -89,15 +89,15 @@ namespace OutlookAddInForTB.Utils
         /// </summary>
         public static void Decompress(byte[] data, string fileAddress)
         {
-            using (MemoryStream outFile = new MemoryStream(data))
+            using (MemoryStream compressedStream = new MemoryStream(data))
             {
                 using (FileStream destinationFile = File.Create(fileAddress))
                 {
-                    using (GZipStream decompressionStream = new GZipStream(outFile, CompressionMode.Decompress))
+                    using (GZipStream decompressionStream = new GZipStream(compressedStream, CompressionMode.Decompress))
                     {
                         var bytesRead = 0;
-                        var buferrSize = 1024 * 4;
-                        var buffer = new byte[buferrSize];
+                        var bufferSize = 1024 * 4;
+                        var buffer = new byte[bufferSize];
 
                         while ((bytesRead = decompressionStream.Read(buffer, 0, buffer.Length)) != 0)
                         {
