@@ -8,18 +8,18 @@ namespace SelleNoAddInForOutlook2007
     {
         public static void Start()
         {
-            StreamWriter stream_out = File.CreateText("C:\\Temp\\Outlook Menus.txt");
+            StreamWriter streamOut = File.CreateText("C:\\Temp\\Outlook Menus.txt");
             try
             {
                 // Find menus
                 foreach (CommandBarControl mnuItem in Globals.TBOutlookAddin.Application.ActiveExplorer().CommandBars.ActiveMenuBar.Controls)
                 {
-                    PrintMenuItems(mnuItem, stream_out);
+                    PrintMenuItems(mnuItem, streamOut);
                 }
             }
             finally
             {
-                stream_out.Close();
+                streamOut.Close();
             }
         }
 

@@ -67,8 +67,8 @@ namespace SelleNo.Outlook
             if (size > maxSize)
                 throw new OutlookAddInException("Cannot attach email as it is larger than permitted (3 Mb is the maximum size)", true);
             
-            var OAItemPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-            DirectoryInfo fromDir = new DirectoryInfo(Path.Combine(OAItemPath, "Zalvevio\\OutlookAddin"));
+            var appDataPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+            DirectoryInfo fromDir = new DirectoryInfo(Path.Combine(appDataPath, "Zalvevio\\OutlookAddin"));
             if (!fromDir.Exists)
             {
                 Directory.CreateDirectory(fromDir.FullName);
